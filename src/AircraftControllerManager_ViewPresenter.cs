@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class AircraftControllerManager_ViewPresenter : MonoBehaviour
+{
+    public GameObject _jetModel;
+}

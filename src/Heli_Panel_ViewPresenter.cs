@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Heli_Panel_ViewPresenter : MonoBehaviour
+{
+    public GameObject Weapon_canvas;
+}

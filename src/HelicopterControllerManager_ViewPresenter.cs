@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class HelicopterControllerManager_ViewPresenter : MonoBehaviour
+{
+    public GameObject _helicopterModel;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class MainMenuViewPresenter : MonoBehaviour
+{
+    public Button _removeAds;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class _GameplayManager : MonoBehaviour
+{
+    public eControllerType SelectedController;
+}

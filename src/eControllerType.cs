@@ -1,0 +1,5 @@
+public enum eControllerType
+{
+    Aircraft,
+    Helicopter
+}

@@ -1,0 +1,8 @@
+public enum eEnemyTypes
+{
+    Anti_Aircraft_Gun,
+    Fighter_Jet,
+    helicopter,
+    Ship,
+    Tank
+}

@@ -1,0 +1,6 @@
+public enum eEnvironments
+{
+    Water_Only,
+    Military_Base,
+    Sea_Port
+}

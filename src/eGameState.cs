@@ -1,0 +1,7 @@
+public enum eGameState
+{
+    MainMenu,
+    LevelSelection,
+    Gameplay,
+    GamePause
+}
