@@ -85,6 +85,9 @@ public class _UIController : MonoBehaviour
     void Start()
     {
         MoPubAds.hideBanner();
+        // Time scale is global and outlives scene loads: the result panels leave it at 0, which
+        // would hold the next level's tweens, countdown and cutscene.
+        Time.timeScale = 1;
     }
 
     private void OnEnable()

@@ -39,10 +39,13 @@ public class GameplayTests
         Assert.StartsWith("Sink the", UI._cutscenePanel._dialogText.text);
         Assert.NotEqual("Sink the ship", UI._cutscenePanel._dialogText.text);
         Assert.Contains("[sound] CutscenePanel: typing", Game.Printed);
-        var printed = Game.Run("wait 5.5");
+        var fade = UI._faderManager._fadeImage.gameObject;
+        Game.Run("wait 2");
         Assert.Equal("Sink the ship", UI._cutscenePanel._dialogText.text);
-        Assert.Contains("[scene] FadeImage shown", printed);
-        Assert.Contains("[scene] FadeImage hidden", printed);
+        Assert.True(fade.activeSelf);
+        Assert.True(UI._cutscenePanel.gameObject.activeSelf);
+        Game.Run("wait 3.6");
+        Assert.False(fade.activeSelf);
         Assert.False(UI._cutscenePanel.gameObject.activeSelf);
         Assert.True(UI.mainUI_panel.gameObject.activeSelf && UI._aircraft_Panel.gameObject.activeSelf);
         Assert.True(Active._levelObjectivesManager.gameObject.activeSelf);
@@ -106,6 +109,7 @@ public class GameplayTests
         Game.Play(9);
         Game.Run("send UIController Next_Level", "wait 0.1");
         Assert.Equal("Level_0", Active.name);
+        Assert.Equal(1f, Time.timeScale);
         Game.Run("send UIController Restart_Game", "wait 0.1");
         Assert.Equal("Level_0", Active.name);
         Assert.Contains("[scene] Scene_MainMenu loaded", Game.Run("send UIController Main_Menu"));

@@ -12,6 +12,6 @@ namespace DG.Tweening
             Engine.After(target, duration, () => target.position = endValue);
         }
 
-        public static void DOPunchScale(this Transform target, Vector3 punch, float duration, int vibrato = 10, float elasticity = 1f) { }
+        public static void DOPunchScale(this Transform target, Vector3 punch, float duration, int vibrato, float elasticity) { }
     }
 }
