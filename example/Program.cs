@@ -20,8 +20,8 @@ public static class Program
     }
 
     /// <summary>
-    /// Runs one command; false once the game is quit. An event, button or contact happens in the
-    /// next frame.
+    /// Runs one command; false once the game is quit. After a key, event, button or contact one
+    /// frame runs.
     /// </summary>
     public static bool Execute(string line)
     {
@@ -40,9 +40,9 @@ public static class Program
                 default: Console.WriteLine(Usage); return true;
             }
         }
-        catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException)
+        catch (Exception e)
         {
-            Console.WriteLine(Usage);
+            Console.WriteLine(e is System.Reflection.TargetInvocationException ? "[error] " + e.InnerException : Usage);
             return true;
         }
         if (words[0] != "wait") Engine.Frame();

@@ -111,7 +111,7 @@ namespace UnityEngine
                 var p = m.GetParameters();
                 object arg = value;
                 var type = p.Length == 1 ? p[0].ParameterType : null;
-                if (value is string s && type != typeof(string))
+                if (value is string s && type != null && type != typeof(string))
                     arg = typeof(Component).IsAssignableFrom(type) ? Find(s)?.components.FirstOrDefault(type.IsInstanceOfType)
                         : type.IsEnum ? Enum.Parse(type, s)
                         : Convert.ChangeType(s, type, System.Globalization.CultureInfo.InvariantCulture);
