@@ -78,6 +78,10 @@ public class EnemyDamageManager : MonoBehaviour
     public void Damage(float amount)
     {
         Debug.Log("Damage called from ENEMY_DAMAGE_MANAGER");
+        if (_health <= 0f)
+        {
+            return;
+        }
         // Health is not clamped, so it can go below 0. Helicopters pass the new value to their
         // particle manager.
         _health -= amount;
@@ -155,7 +159,7 @@ public class EnemyDamageManager : MonoBehaviour
                 {
                     _gameobjectColliders[i].gameObject.AddComponent<Rigidbody>();
                 }
-                _gameobjectColliders[i].attachedRigidbody.AddExplosionForce(_explosionForce, Vector3.up, _explosionRadius);
+                _gameobjectColliders[i].attachedRigidbody.AddExplosionForce(_explosionForce, transform.position, _explosionRadius);
                 // This runs inside the loop, so one explosion is spawned per collider.
                 if (_explosionParticleSystem)
                 {

@@ -64,7 +64,7 @@ public class _UIController : MonoBehaviour
     public AircraftPanel_ViewPresenter _aircraft_Panel;
     public CutscenePanel_ViewPresenter _cutscenePanel;
 
-    AudioSource[] _audioSource;
+    AudioSource[] _audioSource = new AudioSource[0];
     public Transform _samplePanelPosition, _sampleAwayPosition;
     public Fading _faderManager;
     private _SoundManager _soundManager;
@@ -243,6 +243,7 @@ public class _UIController : MonoBehaviour
         {
             mGameManager.currentGameState = eGameState.Gameplay;
 
+            CancelInvoke("TimeScaleMethod");
             Time.timeScale = 1;
             // Unmutes the sources that TimeScaleMethod collected when pausing. Sources created
             // after that were never muted.
@@ -278,6 +279,7 @@ public class _UIController : MonoBehaviour
 
     public void OK_Objective_Panel()
     {
+        CancelInvoke("TimeScaleMethod");
         Time.timeScale = 1;
         Objective_Panel.transform.DOMove(_sampleAwayPosition.position, 0.4f);
     }

@@ -29,6 +29,8 @@ public class CombatTests
         Assert.Contains("[sound] Level_0: level complete", printed);
         Assert.Contains("[analytics] Level passed", printed);
         Assert.Equal(2, Game.Find<_DataManager>().LevelsUnlocked);
+        Game.Run("send L0_Tank1 Damage 60");
+        Assert.Equal(1, Active._objectivesAchieved._tanksToDestroy);
         Game.Run("wait 0.6");
         Assert.Equal(1f, Time.timeScale);
         Game.Run("wait 0.2");

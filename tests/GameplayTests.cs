@@ -91,7 +91,9 @@ public class GameplayTests
     public void Pause_freezes_and_mutes_and_resume_undoes_it()
     {
         Game.Play(0);
-        Game.Run("send UIController OK_Objective_Panel", "send UIController Toggle_Pause true", "wait 0.5");
+        Game.Run("send UIController OK_Objective_Panel", "send UIController Toggle_Pause true", "wait 0.1", "send UIController Toggle_Pause false", "wait 0.5");
+        Assert.Equal(1f, Time.timeScale);
+        Game.Run("send UIController Toggle_Pause true", "wait 0.5");
         Assert.Equal(eGameState.GamePause, Game.Find<_GameManager>().currentGameState);
         Assert.Equal(UI._samplePanelPosition.position, UI.pause_panel.transform.position);
         Assert.Equal(0f, Time.timeScale);
@@ -135,7 +137,8 @@ public class GameplayTests
         Game.Run("send UIController OK_Objective_Panel", "send UIController Show_Checkpoint_Panel Reach the bridge", "wait 1");
         Assert.Equal("Reach the bridge", UI.Objective_Panel.objective_text.text);
         Assert.Equal(0f, Time.timeScale);
-        Game.Run("send UIController OK_Objective_Panel", "send UIController Shift_Controller", "send UIController OnHelicopterFirePressed");
+        Game.Run("send UIController OK_Objective_Panel", "send UIController Show_Checkpoint_Panel Land", "wait 0.1", "send UIController OK_Objective_Panel", "wait 1");
+        Game.Run("send UIController Shift_Controller", "send UIController OnHelicopterFirePressed");
         Assert.Equal(1f, Time.timeScale);
         Assert.True(UI._heliFire_Panel.Weapon_canvas.activeSelf);
     }
