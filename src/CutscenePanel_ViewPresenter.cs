@@ -69,16 +69,16 @@ public class CutscenePanel_ViewPresenter : MonoBehaviour
     void CutScene_Over()
     {
         mUIController._faderManager.FadeIn1();
-        Invoke("Invoke_1", 4f);
+        Invoke("Fade_Out_Cutscene", 4f);
     }
 
-    void Invoke_1()
+    void Fade_Out_Cutscene()
     {
         mUIController._faderManager.FadeOut1();
-        Invoke("Invoke_2", 0.2f);
+        Invoke("Finish_Cutscene", 0.2f);
     }
 
-    void Invoke_2()
+    void Finish_Cutscene()
     {
         FindObjectOfType<Level>().Start_Cutscene_Completed();
         mUIController.Show_Cutscene_Panel(false);
