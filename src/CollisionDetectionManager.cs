@@ -14,7 +14,7 @@ public class CollisionDetectionManager : MonoBehaviour
     private _UIController _uiController;
     private bool _levelPassed;
 
-    public _GameManager _Game_Manager
+    public _GameManager mGameManager
     {
         get
         {
@@ -46,7 +46,7 @@ public class CollisionDetectionManager : MonoBehaviour
         {
             if (_uiController.IsNull())
             {
-                _uiController = _Game_Manager.mUIController;
+                _uiController = mGameManager.mUIController;
             }
 
             return _uiController;

@@ -29,7 +29,7 @@ public class ControllersManager : MonoBehaviour {
     }
 
     [SerializeField] private AircraftControllerManager_ViewPresenter _aircraftController;
-    public AircraftControllerManager_ViewPresenter _mAircraftController {
+    public AircraftControllerManager_ViewPresenter mAircraftController {
         get {
             if (_aircraftController.IsNull()) {
                 _aircraftController = transform.GetComponentInChildren<AircraftControllerManager_ViewPresenter>();
@@ -50,13 +50,13 @@ public class ControllersManager : MonoBehaviour {
             Debug.Log("Inside fighter plane");
             
             mHelicopterController.gameObject.SetActive(false);
-                _mAircraftController.gameObject.SetActive(true);
+                mAircraftController.gameObject.SetActive(true);
 
             // Unity's bool check is false for unassigned or destroyed components, and then the map
             // targets stay unchanged.
             if(minimaptarget && minicomtarget) {
-                minimaptarget.m_Target = _mAircraftController._jetModel;
-                minicomtarget.Target = _mAircraftController._jetModel.transform;
+                minimaptarget.m_Target = mAircraftController._jetModel;
+                minicomtarget.Target = mAircraftController._jetModel.transform;
             }
         }
 
@@ -65,7 +65,7 @@ public class ControllersManager : MonoBehaviour {
             Debug.Log("Inside helicopter controller");
 
             mHelicopterController.gameObject.SetActive(true);
-                _mAircraftController.gameObject.SetActive(false);
+                mAircraftController.gameObject.SetActive(false);
 
             if (minimaptarget && minicomtarget) {
                 minimaptarget.m_Target = mHelicopterController._helicopterModel;

@@ -12,7 +12,7 @@ public class GameplayTests
         var printed = Game.Play(0);
         var controllers = Game.Find<ControllersManager>();
         Assert.True(controllers.mHelicopterController.gameObject.activeSelf);
-        Assert.False(controllers._mAircraftController.gameObject.activeSelf);
+        Assert.False(controllers.mAircraftController.gameObject.activeSelf);
         Assert.Same(controllers.mHelicopterController._helicopterModel, controllers.minimaptarget.m_Target);
         Assert.Same(controllers.mHelicopterController._helicopterModel.transform, controllers.minicomtarget.Target);
         Assert.True(UI._heliFire_Panel.gameObject.activeSelf);
@@ -49,7 +49,7 @@ public class GameplayTests
         Assert.False(UI._cutscenePanel.gameObject.activeSelf);
         Assert.True(UI.mainUI_panel.gameObject.activeSelf && UI._aircraft_Panel.gameObject.activeSelf);
         Assert.True(Active._levelObjectivesManager.gameObject.activeSelf);
-        Assert.True(Game.Find<ControllersManager>()._mAircraftController.gameObject.activeSelf);
+        Assert.True(Game.Find<ControllersManager>().mAircraftController.gameObject.activeSelf);
         Assert.True(Active._env_Port.activeSelf && !Active._env_Military.activeSelf);
     }
 
