@@ -87,18 +87,18 @@ public class Level : MonoBehaviour
             return _soundManager;
         }
     }
-    AudioSource playerAudioSource;
-    public AudioSource _playerAudioSource
+    AudioSource _playerAudioSource;
+    public AudioSource mPlayerAudioSource
     {
         get
         {
-            if (playerAudioSource.IsNull())
+            if (_playerAudioSource.IsNull())
             {
                 // Radio calls play through the AudioSource on the object carrying CollisionEx, not
                 // through this level's own source.
-                playerAudioSource = FindObjectOfType<CollisionEx>().gameObject.GetComponent<AudioSource>();
+                _playerAudioSource = FindObjectOfType<CollisionEx>().gameObject.GetComponent<AudioSource>();
             }
-            return playerAudioSource;
+            return _playerAudioSource;
         }
     }
     #endregion
@@ -372,7 +372,7 @@ public class Level : MonoBehaviour
         if (objectivesAchieved)
         {
             // Needs at least five clips in Sfx_RadioCalls.
-            _playerAudioSource.PlayOneShot(mSoundManager.Sfx_RadioCalls[4]);
+            mPlayerAudioSource.PlayOneShot(mSoundManager.Sfx_RadioCalls[4]);
             _EventManager.OnLevelPassed();
         }
     }
